@@ -10,6 +10,10 @@ namespace UnityEngine
     {
         public string name;
 
+        // As in the engine, a destroyed GameObject compares equal to null.
+        public static bool operator ==(Object a, Object b) => ReferenceEquals(a is GameObject { destroyed: true } ? null : a, b is GameObject { destroyed: true } ? null : b);
+        public static bool operator !=(Object a, Object b) => !(a == b);
+
         // A destroyed GameObject leaves the world: no more messages, collisions or query hits.
         public static void Destroy(Object obj)
         {
