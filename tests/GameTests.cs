@@ -202,7 +202,7 @@ public class GameTests
         Level level = new Level();
         level.player.transform.position = level.warp.transform.position;
         Play(1);
-        Assert.Equal(level.warpPoint.position.x, level.player.transform.position.x);
+        Assert.Equal(level.warpPoint.position, level.player.transform.position);
     }
 
     [Fact]
