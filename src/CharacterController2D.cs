@@ -61,14 +61,13 @@ public class CharacterController2D : MonoBehaviour {
             // The character's own collider is never counted as ground.
             if (colliders[i].gameObject != gameObject)
             {
-                m_Grounded = true;
-                if (!wasGrounded)
+                if (!wasGrounded && !m_Grounded)
                     OnLandEvent.Invoke();
+                m_Grounded = true;
             }
             else
             {
-                m_Grounded = false;
-                if (wasGrounded)
+                if (wasGrounded && !m_Grounded)
                     OffLandEvent.Invoke();
             }
         }

@@ -30,6 +30,7 @@ public class Timer_Switch : MonoBehaviour
             }
 
             bar.value = timer;
+            timer = bar.value;
             // Hitting either end calls Switch, which flips isPast and so reverses the direction
             // the timer moves.
             if (bar.value >= bar.maxValue)

@@ -73,6 +73,11 @@ public class GameTests
         Assert.True(level.player.transform.position.y > 2);
         Play(100);
         Assert.Equal(1, level.player.transform.position.y, 1);
+        // The player's own collider, found after the ground's, leaves it grounded.
+        level.player.layer = 8;
+        Play(1, KeyCode.W);
+        Play(20);
+        Assert.True(level.player.transform.position.y > 2);
     }
 
     [Fact]
@@ -123,9 +128,13 @@ public class GameTests
     {
         Level level = new Level();
         Play(1, KeyCode.F2);
-        Play(260);
+        // A long frame overshoots the end; the next, shorter one must not switch back.
+        Time.fixedDeltaTime = 0.3f;
+        Play(17);
+        Time.fixedDeltaTime = 0.02f;
+        Play(1);
         Assert.True(level.timeSwitch.isPast);
-        Play(500);
+        Play(510);
         Assert.False(level.timeSwitch.isPast);
     }
 
