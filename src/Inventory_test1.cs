@@ -31,10 +31,9 @@ public class Inventory_test1 : MonoBehaviour
         
         if (timer >= 3)
         {
-            string key = thisItem.name;
             // Items are matched by GameObject name; anything not named exactly Key1 or Key2 is
             // ignored and the slot is left unchanged.
-            switch (key)
+            switch (thisItem.name)
             {
                 case "Key1":
                     images[numberSlot].sprite = key1;
@@ -54,7 +53,7 @@ public class Inventory_test1 : MonoBehaviour
     public void SetInventory(GameObject thisItem)
     {
         itemNames[numberSlot] = thisItem.name;
-        Destroy(thisItem.gameObject);
+        Destroy(thisItem);
         // The slot index advances once per stored item, and OnTriggerStay2D stops pickups once 2
         // are held.
         numberSlot += 1;

@@ -38,7 +38,6 @@ namespace UnityEngine
             transform = AddComponent<Transform>();
         }
 
-        public GameObject gameObject => this;
         internal bool live => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.live);
 
         public void SetActive(bool value)
