@@ -18,9 +18,9 @@ public class dierespawn : MonoBehaviour
     
     }
 
-    void OnTriggerEnter2D(Collider2D aaa)
+    void OnTriggerEnter2D(Collider2D collision)
     {
-        if(aaa.gameObject.tag == "Die")
+        if(collision.gameObject.tag == "Die")
         {
             // Only the position is reset on touching a Die trigger; velocity carries over.
             transform.position = Spawnpoint.position;
