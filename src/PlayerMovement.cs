@@ -57,16 +57,14 @@ public class PlayerMovement : MonoBehaviour
 
     private bool IsGrounded()
     {
-        float extraHeighttext = 1f;
-        RaycastHit2D raycastHit = Physics2D.Raycast(Capsulecolider2d.bounds.center, Vector2.down, Capsulecolider2d.bounds.extents.y + extraHeighttext, Lavel_Layer);
+        float extraHeight = 1f;
+        RaycastHit2D raycastHit = Physics2D.Raycast(Capsulecolider2d.bounds.center, Vector2.down, Capsulecolider2d.bounds.extents.y + extraHeight, Lavel_Layer);
         if (raycastHit.collider != null)
         {
-            Color raycolor = Color.blue;
             return true;
         }
         else
         {
-            Color raycolor = Color.red;
             return false;
         }
     }

@@ -140,13 +140,6 @@ namespace UnityEngine
         }
     }
 
-    public struct Color
-    {
-        public float r, g, b, a;
-        public static Color blue => new Color { b = 1, a = 1 };
-        public static Color red => new Color { r = 1, a = 1 };
-    }
-
     public struct LayerMask
     {
         public int value;
